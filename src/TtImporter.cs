@@ -67,7 +67,7 @@ namespace TorviTor
                 {"vmId", vmId }, {"vhdPaths", paths }, { "delim", delimiter }, { "isScsi", isScsi }
             };
 
-            return TtHelpers.RunPsScript(script, parameters, throwOnError: true, isScript: false);
+            return TtHelpers.RunPsScript(script, parameters, bLogResult: true, bDisableVmEventing: false);
         }
 
         //Initiates checkpoints for multiple VMs.
@@ -213,7 +213,7 @@ namespace TorviTor
                 return false;
 
             string script = string.Format(TtImporterPsScripts.ImportVmScript, configFilePath);
-            string result = TtHelpers.RunPsScript(script, throwOnError: true, isScript: true);
+            string result = TtHelpers.RunPsScript(script, bLogResult: true, bDisableVmEventing: true);
 
             if (result.StartsWith("passed:"))
                 return true;
@@ -230,7 +230,7 @@ namespace TorviTor
                 return "failed: Invalid Parameter(s) ConfigFilePath: " + configFilePath;
 
             string script = string.Format(TtImporterPsScripts.ImportVmScript, configFilePath);
-            return TtHelpers.RunPsScript(script, throwOnError: true, isScript: true);
+            return TtHelpers.RunPsScript(script, bLogResult: true, bDisableVmEventing: true);
         }
 
         [ManagementTask]
@@ -498,7 +498,7 @@ namespace TorviTor
                 {"vmId", vmId }, {"vhdPaths", paths }, { "delim", delimiter }, { "isScsi", isScsi }
             };
 
-            return TtHelpers.RunPsScript(script, parameters, throwOnError: true, isScript: false);
+            return TtHelpers.RunPsScript(script, parameters, bLogResult: true, bDisableVmEventing: false);
         }
 
         [ManagementTask]
@@ -554,9 +554,9 @@ namespace TorviTor
                 {"backupConfigPath", backupConfigPath }, {"currentVMId", currentVmId }
             };
 
-            var result1 = TtHelpers.RunPsScript(script, parameters, throwOnError: true, isScript: false);
+            var result1 = TtHelpers.RunPsScript(script, parameters, bLogResult: true, bDisableVmEventing: false);
             var result2 = TtHelpers.RunPsScript(string.Format(TtImporterPsScripts.StartVmScript, currentVmId),
-                throwOnError: true, isScript: true);
+                bLogResult: true, bDisableVmEventing: true);
 
             if (result1.StartsWith("failed:", StringComparison.CurrentCultureIgnoreCase) || result2.StartsWith("failed:", StringComparison.CurrentCultureIgnoreCase))
                 return $"failed: network setting restore {result1} Start vm {result2}";
@@ -573,7 +573,7 @@ namespace TorviTor
                 return $"failed: script parameter is invalid.";
 
             if (string.IsNullOrEmpty(strJsonParams))
-                return TtHelpers.RunPsScript(script, null, throwOnError: false, isScript: false);
+                return TtHelpers.RunPsScript(script, null, bLogResult: false, bDisableVmEventing: false);
 
 
             KeyValuePair<string, string>[] parameters;
@@ -587,7 +587,7 @@ namespace TorviTor
                 return $"failed: script parameter is invalid.{e.Message}";
             }
 
-            return TtHelpers.RunPsScript(script, parameters?.ToDictionary(item => item.Key, item => item.Value), throwOnError: false, isScript: false);
+            return TtHelpers.RunPsScript(script, parameters?.ToDictionary(item => item.Key, item => item.Value), bLogResult: false, bDisableVmEventing: false);
         }
 
         //This method takes in a JSON list of child-parent key-value pairs of virtual hard disks and links
@@ -649,7 +649,7 @@ namespace TorviTor
 
             string script = string.Format(TtImporterPsScripts.StartVmScript, vmId);
 
-            return TtHelpers.RunPsScript(script, throwOnError: true, isScript: true);
+            return TtHelpers.RunPsScript(script, bLogResult: true, bDisableVmEventing: true);
         }
 
         //This method runs the stop VM powershell script.
@@ -661,7 +661,7 @@ namespace TorviTor
 
             string script = string.Format(TtImporterPsScripts.StopVmScript, vmId);
 
-            return TtHelpers.RunPsScript(script, throwOnError: true, isScript: true);
+            return TtHelpers.RunPsScript(script, bLogResult: true, bDisableVmEventing: true);
         }
 
         #endregion

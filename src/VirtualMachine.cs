@@ -342,12 +342,12 @@ namespace TorviTor
 
                             {
                                 // version of vm is not high enough to allow production checkpoints.
-                                var errorMessage = $"{vmId}: This API does not support VM consistent snapshot for VM versions lower than 7.x" +
+                                var versionErrorMessage = $"{vmId}: This API does not support VM consistent snapshot for VM versions lower than 7.x" +
                                                    $" VmVersion: {System.Convert.ToDouble(vmsetting["Version"])} CheckpointType: {vmsetting["UserSnapshotType"]} " +
                                                    $"Please upgrade the version of vm by running powershell command\"get-vm -Id '{vmId}' | Update-VMVersion\" on host {Environment.MachineName}";
-                                LogEvent(errorMessage,
+                                LogEvent(versionErrorMessage,
                                     EventLogEntryType.Error, (int) TtImporterProviderSample.eLogEvent.Exception);
-                                throw new NotSupportedException(errorMessage);
+                                throw new NotSupportedException(versionErrorMessage);
                             }
 
                             //VM is not configured to support production checkpoints. Change the VM setting to allow production checkpoints
