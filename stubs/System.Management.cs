@@ -19,7 +19,6 @@ namespace System.Management
 
     public class ManagementException : Exception
     {
-        public ManagementException() { }
         public ManagementException(string message) : base(message) { }
     }
 
@@ -77,7 +76,6 @@ namespace System.Management
             set { string ns = NamespacePath; _path = (ns.Length == 0 ? string.Empty : ns + ":") + value; }
         }
 
-        public override string ToString() => _path;
     }
 
     public class ManagementScope
@@ -99,13 +97,11 @@ namespace System.Management
 
     public class PropertyData
     {
-        internal PropertyData(string name, object value)
+        internal PropertyData(object value)
         {
-            Name = name;
             Value = value;
         }
 
-        public string Name { get; }
         public object Value { get; }
     }
 
@@ -120,7 +116,7 @@ namespace System.Management
 
         /// <summary>The named property, or null when the object has no such property.</summary>
         public PropertyData this[string propertyName] =>
-            _owner.Values.TryGetValue(propertyName, out var value) ? new PropertyData(propertyName, value) : null;
+            _owner.Values.TryGetValue(propertyName, out var value) ? new PropertyData(value) : null;
     }
 
     public class ManagementBaseObject : IDisposable
@@ -176,11 +172,7 @@ namespace System.Management
         private bool _bound;
         private ManagementPath _path;
 
-        public ManagementObject() : this(null, null, null) { }
-
         public ManagementObject(ManagementPath path) : this(null, path, null) { }
-
-        public ManagementObject(string path) : this(null, new ManagementPath(path), null) { }
 
         public ManagementObject(ManagementScope scope, ManagementPath path, ObjectGetOptions options)
         {
@@ -261,8 +253,6 @@ namespace System.Management
         {
             return new ManagementObject(null, new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase) { ["__CLASS"] = this["__CLASS"] });
         }
-
-        public ManagementObjectCollection GetInstances() => GetInstances(null);
 
         public ManagementObjectCollection GetInstances(EnumerationOptions options)
         {
