@@ -432,8 +432,7 @@ namespace HyperVStandIn
 
         private static string MoveStorage(VirtualMachine vm, Dictionary<string, object> systemSettings, IEnumerable<Dictionary<string, object>> resources)
         {
-            var disks = resources.ToList();
-            ModifyResourceSettings(disks);
+            ModifyResourceSettings(resources);
             vm.ConfigurationDataRoot = (string)systemSettings["ConfigurationDataRoot"];
             vm.SnapshotDataRoot = (string)systemSettings["SnapshotDataRoot"];
             vm.SwapFileDataRoot = (string)systemSettings["SwapFileDataRoot"];
