@@ -3,7 +3,10 @@
 // method, as WMI binds the path TT_Importer.instanceId="1", invokes the [ManagementTask] method of
 // that name with the arguments converted to its parameter types, and prints what it returns.
 // Missing trailing arguments of reference type are passed as null, as WMI passes omitted ones.
+// A line that names the class alone, "TT_Importer", lists its instances through the
+// [ManagementEnumerator] method, as WMI answers an instance query, and prints each one's path.
 using System;
+using System.Collections;
 using System.Globalization;
 using System.Linq;
 using System.Management.Instrumentation;
@@ -12,6 +15,9 @@ using TorviTor;
 
 var methods = typeof(TtImporter).GetMethods();
 var bind = methods.Single(method => method.IsDefined(typeof(ManagementBindAttribute)));
+var enumerate = methods.Single(method => method.IsDefined(typeof(ManagementEnumeratorAttribute)));
+var entity = typeof(TtImporter).GetCustomAttribute<ManagementEntityAttribute>().Name;
+var key = typeof(TtImporter).GetProperties().Single(property => property.IsDefined(typeof(ManagementKeyAttribute)));
 
 string line;
 while ((line = Console.ReadLine()) != null)
@@ -19,6 +25,12 @@ while ((line = Console.ReadLine()) != null)
     if (line.Trim().Length == 0)
         continue;
     var fields = line.Split('\t');
+    if (fields.Length == 1 && fields[0] == entity)
+    {
+        foreach (var instance in (IEnumerable)enumerate.Invoke(null, null))
+            Console.WriteLine($"{entity}.{key.GetCustomAttribute<ManagementKeyAttribute>().Name}=\"{key.GetValue(instance)}\"");
+        continue;
+    }
     var task = methods.FirstOrDefault(method => method.Name == fields[0] && method.IsDefined(typeof(ManagementTaskAttribute)));
     if (task == null)
     {

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 using static TorviTor.Tests.TestHost;
 
@@ -5,6 +6,12 @@ namespace TorviTor.Tests
 {
     public class InputTests
     {
+        [Fact]
+        public void EnumeratorListsTheOneInstanceWithKeyOne()
+        {
+            Assert.Equal("1", Assert.Single(TtImporter.EnumerateFenbefenImporters().Cast<TtImporter>()).InstanceId);
+        }
+
         [Fact]
         public void EachJobRefusesMissingInputWithItsOwnMessage()
         {
