@@ -374,10 +374,15 @@ namespace HyperVStandIn
             }
             var system = SystemOf(instanceId) ?? throw new ArgumentException($"The virtual system settings '{instanceId}' were not found.");
             system.Name = (string)settings["ElementName"];
-            system.ConfigurationDataRoot = (string)settings["ConfigurationDataRoot"];
-            system.SnapshotDataRoot = (string)settings["SnapshotDataRoot"];
-            system.SwapFileDataRoot = (string)settings["SwapFileDataRoot"];
+            SetDataRoots(system, settings);
             return null;
+        }
+
+        private static void SetDataRoots(VirtualMachine vm, Dictionary<string, object> settings)
+        {
+            vm.ConfigurationDataRoot = (string)settings["ConfigurationDataRoot"];
+            vm.SnapshotDataRoot = (string)settings["SnapshotDataRoot"];
+            vm.SwapFileDataRoot = (string)settings["SwapFileDataRoot"];
         }
 
         private static string ModifyResourceSettings(IEnumerable<Dictionary<string, object>> resources)
@@ -433,9 +438,7 @@ namespace HyperVStandIn
         private static string MoveStorage(VirtualMachine vm, Dictionary<string, object> systemSettings, IEnumerable<Dictionary<string, object>> resources)
         {
             ModifyResourceSettings(resources);
-            vm.ConfigurationDataRoot = (string)systemSettings["ConfigurationDataRoot"];
-            vm.SnapshotDataRoot = (string)systemSettings["SnapshotDataRoot"];
-            vm.SwapFileDataRoot = (string)systemSettings["SwapFileDataRoot"];
+            SetDataRoots(vm, systemSettings);
             return null;
         }
 
