@@ -10,7 +10,6 @@ namespace TorviTor.Tests
         private const string StopStart = "00000000-0000-0000-0000-0000000000a1";
         private const string Disks = "00000000-0000-0000-0000-0000000000a2";
         private const string Restore = "00000000-0000-0000-0000-0000000000a3";
-        private const string Unknown = "00000000-0000-0000-0000-0000000000ff";
 
         private static string State(string vmId) => Run($"Get-VM -Id '{vmId}' | select -ExpandProperty State");
 

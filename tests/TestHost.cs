@@ -22,6 +22,9 @@ namespace TorviTor.Tests
             Environment.SetEnvironmentVariable("TORVITOR_HYPERV_HOST", Path.Combine(AppContext.BaseDirectory, "host.json"));
         }
 
+        /// <summary>An id that no VM of tests/host.json has.</summary>
+        internal const string Unknown = "00000000-0000-0000-0000-0000000000ff";
+
         internal static TtImporter Importer => TtImporter.GetInstance("1");
 
         internal static string NewFolder()

@@ -13,7 +13,6 @@ namespace TorviTor.Tests
         private const string SnapB = "00000000-0000-0000-0000-0000000000b2";
         private const string Levels = "00000000-0000-0000-0000-0000000000b3";
         private const string Move = "00000000-0000-0000-0000-0000000000b4";
-        private const string Unknown = "00000000-0000-0000-0000-0000000000ff";
 
         private static JsonElement[] InnerResults(string json) => ParseJson(json).GetProperty("InnerResults").EnumerateArray().ToArray();
 
