@@ -240,7 +240,9 @@ namespace TorviTor
                     !Directory.Exists(virtualMachinePath) || string.IsNullOrEmpty(snapshotFilePath) ||
                     string.IsNullOrEmpty(vhdDestinationPath) || string.IsNullOrEmpty(smartPagingFilePath)
                 ) {
-                TtHelpers.LogEvent("failed: IsNullOrEmpty(" + path + "):" + string.IsNullOrEmpty(path) + " IsNullOrEmpty(" + virtualMachinePath + "):" + string.IsNullOrEmpty(virtualMachinePath) + " IsNullOrEmpty(" + snapshotFilePath + "):" + string.IsNullOrEmpty(snapshotFilePath) + " IsNullOrEmpty(" + vhdDestinationPath + "):" + string.IsNullOrEmpty(vhdDestinationPath) + " IsNullOrEmpty(" + virtualMachinePath + "):" + string.IsNullOrEmpty(virtualMachinePath) + " File.Exists(" + path + "):" + File.Exists(path) + " Directory.Exists(" + virtualMachinePath + "):" + Directory.Exists(virtualMachinePath), EventLogEntryType.Error, 2);
+                var invalidParameters = "failed: IsNullOrEmpty(" + path + "):" + string.IsNullOrEmpty(path) + " IsNullOrEmpty(" + virtualMachinePath + "):" + string.IsNullOrEmpty(virtualMachinePath) + " IsNullOrEmpty(" + snapshotFilePath + "):" + string.IsNullOrEmpty(snapshotFilePath) + " IsNullOrEmpty(" + vhdDestinationPath + "):" + string.IsNullOrEmpty(vhdDestinationPath) + " IsNullOrEmpty(" + smartPagingFilePath + "):" + string.IsNullOrEmpty(smartPagingFilePath) + " File.Exists(" + path + "):" + File.Exists(path) + " Directory.Exists(" + virtualMachinePath + "):" + Directory.Exists(virtualMachinePath);
+                TtHelpers.LogEvent(invalidParameters, EventLogEntryType.Error, 2);
+                return invalidParameters;
             }
             var service = VirtualSystemManagementService.GetInstances().OfType<VirtualSystemManagementService>().FirstOrDefault();
             if (service == null)
@@ -322,10 +324,11 @@ namespace TorviTor
                                 var vhdFile = Path.GetFileName(vhdPath);
                                 if (vhdFile == null)
                                 {
-                                    return $"failed to get filename from vhdPath{vhdPath}";
+                                    status = $"failed to get filename from vhdPath{vhdPath}";
+                                    break;
                                 }
 
-                                var vhdFilePath = Path.Combine(Path.Combine(smartPagingFilePath, "Virtual Hard Disks"), vhdFile);
+                                var vhdFilePath = Path.Combine(vhdDestinationPath, vhdFile);
 
                                 if (File.Exists(vhdFilePath))
                                 {
@@ -339,6 +342,9 @@ namespace TorviTor
                                 resource.Dispose();
                             }
                         }
+
+                        if (status != null)
+                            break;
 
                         if (TtHelpers.Error(service.ModifyResourceSettings(resourcesList.ToArray(), out job, out ManagementPath[] resultingResources), job, out error))
                         {
@@ -466,6 +472,8 @@ namespace TorviTor
                     else
                         failedResourcesError = "passed: " + failedResourcesError;
                 }
+                else
+                    failedResourcesError = "failed: could not get a reference to Virtual System Migration Service or it is disabled." + failedResourcesError;
 
                 if (jobPath == null)
                     return failedResourcesError;

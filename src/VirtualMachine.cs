@@ -102,7 +102,7 @@ namespace TorviTor
 
                     var defaultIss = InitialSessionState.CreateDefault();
                     defaultIss.ImportPSModule(new[] { "Hyper-V" });
-                    var runspace = RunspaceFactory.CreateRunspace(defaultIss);
+                    using var runspace = RunspaceFactory.CreateRunspace(defaultIss);
                     runspace.Open();
                     powerShell.Runspace = runspace;
 
@@ -167,9 +167,9 @@ namespace TorviTor
                     // null here. This path logs even when bLogResult is false.
                     returnString = "failed:" + returnString;
                     var sb = new StringBuilder();
-                    sb.Append("Runtime exception:").Append(ex.ErrorRecord.InvocationInfo.InvocationName);
+                    sb.Append("Runtime exception:").Append(ex.ErrorRecord.InvocationInfo?.InvocationName);
                     sb.Append(ex.Message).Append('\n');
-                    sb.Append(ex.ErrorRecord.InvocationInfo.PositionMessage);
+                    sb.Append(ex.ErrorRecord.InvocationInfo?.PositionMessage);
                     string returnMessage = sb.ToString();
                     LogEvent(returnMessage, EventLogEntryType.Error, (int)TtImporterProviderSample.eLogEvent.Exception);
                     returnString += returnMessage;
@@ -252,7 +252,12 @@ namespace TorviTor
             // Returns on the first Set() or after dWaitSeconds. On timeout bWaitSuccess stays
             // false.
             autoEvent.WaitOne(System.Convert.ToInt32(TimeSpan.FromSeconds(dWaitSeconds).TotalMilliseconds),false);
-            timer.Dispose();
+            // Waits until no poll is still running, so the state read below is not being written.
+            using (var timerDisposed = new ManualResetEvent(false))
+            {
+                timer.Dispose(timerDisposed);
+                timerDisposed.WaitOne();
+            }
             vmState = currentVmState;
             return bWaitSuccess;
         }
@@ -338,12 +343,12 @@ namespace TorviTor
                         if (checkpointConsistencyLevel ==
                             VirtualSystemSnapshotSettingData.ConsistencyLevelValues.ApplicationConsistent)
                         {
-                            if (System.Convert.ToDouble(vmsetting["Version"]) < 7.0d)
+                            if (System.Convert.ToDouble(vmsetting["Version"], System.Globalization.CultureInfo.InvariantCulture) < 7.0d)
 
                             {
                                 // version of vm is not high enough to allow production checkpoints.
                                 var versionErrorMessage = $"{vmId}: This API does not support VM consistent snapshot for VM versions lower than 7.x" +
-                                                   $" VmVersion: {System.Convert.ToDouble(vmsetting["Version"])} CheckpointType: {vmsetting["UserSnapshotType"]} " +
+                                                   $" VmVersion: {System.Convert.ToDouble(vmsetting["Version"], System.Globalization.CultureInfo.InvariantCulture)} CheckpointType: {vmsetting["UserSnapshotType"]} " +
                                                    $"Please upgrade the version of vm by running powershell command\"get-vm -Id '{vmId}' | Update-VMVersion\" on host {Environment.MachineName}";
                                 LogEvent(versionErrorMessage,
                                     EventLogEntryType.Error, (int) TtImporterProviderSample.eLogEvent.Exception);
@@ -352,7 +357,7 @@ namespace TorviTor
 
                             //VM is not configured to support production checkpoints. Change the VM setting to allow production checkpoints
                             var errorMessage1 = $"{vmId}: VM only supports standard checkpoints." +
-                                                $" VmVersion: {System.Convert.ToDouble(vmsetting["Version"])} CheckpointType: {vmsetting["UserSnapshotType"]} " +
+                                                $" VmVersion: {System.Convert.ToDouble(vmsetting["Version"], System.Globalization.CultureInfo.InvariantCulture)} CheckpointType: {vmsetting["UserSnapshotType"]} " +
                                                 $"Please set the checkpoint type of vm to Production Checkpoint by running powershell " +
                                                 $"command{string.Format("\"get-vm -Id '{0}' | set-vm -CheckpointType Production\" on host {1}", vmId, Environment.MachineName)}";
                             LogEvent(errorMessage1,
@@ -385,6 +390,7 @@ namespace TorviTor
             UInt32 retVal = 0;
             // A saved checkpoint gets the standard name, otherwise the production name.
             // DeleteCheckpoint later finds checkpoints by these exact names.
+            var checkpointName = snapshotSettingsObj["ElementName"];
             snapshotSettingsObj["ElementName"] = (bool)snapshotSettingsObj["IsSaved"] ?
                 Resources.TtImporter_FENBEFEN_STANDARD_CHECKPOINT :
                 Resources.TtImporter_FENBEFEN_PRODUCTION_CHECKPOINT;
@@ -409,7 +415,7 @@ namespace TorviTor
             {
                 var errorMessage = string.Format("{0}: User intervention required to delete partially created Fenbefen checkpoint: {1}. ", vmId, error) +
                     string.Format("Please run this powershell command \"get-vm -id '{0}' | ", vmId) +
-                    string.Format("Remove-VMSnapshot -Name {0}\" on host {1}", snapshotSettingsObj["ElementName"], Environment.MachineName);
+                    string.Format("Remove-VMSnapshot -Name '{0}'\" on host {1}", checkpointName, Environment.MachineName);
 
                 LogEvent(errorMessage,
                     EventLogEntryType.Error, (int) TtImporterProviderSample.eLogEvent.Exception);

@@ -70,12 +70,16 @@ namespace TorviTor.Tests
         }
 
         [Fact]
-        public void AnErrorRecordFailsTheScriptAndDropsItsOutput()
+        public void AFailingScriptFailsDropsItsOutputAndClosesItsRunspace()
         {
             string result = Run("'output'; Write-Error 'broken'");
             Assert.StartsWith("failed:Powershell exception:", result);
             Assert.Contains("broken", result);
             Assert.DoesNotContain("output", result);
+
+            Assert.StartsWith("failed:Runtime exception:", Run("'unclosed"));
+            Assert.StartsWith("failed:Runtime exception:", Run("[AppDomain]::CurrentDomain.SetData('thrown', [runspace]::DefaultRunspace); throw 'stop'"));
+            Assert.Equal("passed:Closed", Run("[AppDomain]::CurrentDomain.GetData('thrown').RunspaceStateInfo.State"));
         }
 
         [Fact]

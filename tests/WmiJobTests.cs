@@ -77,13 +77,14 @@ namespace TorviTor.Tests
         {
             string folder = NewFolder();
             string vmFolder = Directory.CreateDirectory(Path.Combine(folder, "vm")).FullName;
-            NewFile(folder, "paging/Virtual Hard Disks/disk.vhdx");
+            NewFile(folder, "vhd/disk.vhdx");
             string good = NewFile(folder, "good.json", "{ \"Id\": \"00000000-0000-0000-0000-0000000000d1\", \"Name\": \"good\", \"HardDrives\": [ { \"Path\": \"/elsewhere/disk.vhdx\" } ] }");
             string bad = NewFile(folder, "bad.json", "{ \"Id\": \"00000000-0000-0000-0000-0000000000d2\", \"Name\": \"bad\", \"HardDrives\": [ { \"Path\": \"/elsewhere/lost.vhdx\" } ] }");
-            string Import(string file) => Importer.ImportVm3(false, false, file, Path.Combine(folder, "paging"), folder, folder, vmFolder);
+            string Import(string file, string vmPath = null) => Importer.ImportVm3(false, false, file, Path.Combine(folder, "paging"), folder, Path.Combine(folder, "vhd"), vmPath ?? vmFolder);
 
+            Assert.StartsWith("failed: IsNullOrEmpty(", Import(good, Path.Combine(folder, "missing")));
             Assert.StartsWith("passed: Imported VM : ", Import(good));
-            Assert.Equal($"passed:Off {folder}/paging/Virtual Hard Disks/disk.vhdx",
+            Assert.Equal($"passed:Off {folder}/vhd/disk.vhdx",
                 Run("Get-VM -Id '00000000-0000-0000-0000-0000000000d1' | % { [string]$_.State + ' ' + $_.HardDrives[0].Path }"));
 
             string failed = Import(bad);

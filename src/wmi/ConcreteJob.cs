@@ -325,17 +325,17 @@ namespace TorviTor.wmi
         }
 
         [TypeConverter(typeof(WmiValueTypeConverter))]
-        public DateTime ElapsedTime
+        public TimeSpan ElapsedTime
         {
             get
             {
                 if ((null == LateBoundObject["ElapsedTime"]))
                 {
-                    return DateTime.MinValue;
+                    return TimeSpan.Zero;
                 }
-                // The time properties are parsed by ToDateTime, so a string that is not a
-                // 25-character DMTF value throws ArgumentOutOfRangeException from the getter.
-                return ToDateTime(((string)(LateBoundObject["ElapsedTime"])));
+                // The interval is parsed by ToTimeSpan, so a string that is not a 25-character
+                // DMTF interval throws ArgumentOutOfRangeException from the getter.
+                return ToTimeSpan(((string)(LateBoundObject["ElapsedTime"])));
             }
         }
 
@@ -789,15 +789,15 @@ namespace TorviTor.wmi
         }
 
         [TypeConverter(typeof(WmiValueTypeConverter))]
-        public DateTime RunStartInterval
+        public TimeSpan RunStartInterval
         {
             get
             {
                 if ((null == LateBoundObject["RunStartInterval"]))
                 {
-                    return DateTime.MinValue;
+                    return TimeSpan.Zero;
                 }
-                return ToDateTime(((string)(LateBoundObject["RunStartInterval"])));
+                return ToTimeSpan(((string)(LateBoundObject["RunStartInterval"])));
             }
         }
 
@@ -884,15 +884,15 @@ namespace TorviTor.wmi
         }
 
         [TypeConverter(typeof(WmiValueTypeConverter))]
-        public DateTime TimeBeforeRemoval
+        public TimeSpan TimeBeforeRemoval
         {
             get
             {
                 if ((null == LateBoundObject["TimeBeforeRemoval"]))
                 {
-                    return DateTime.MinValue;
+                    return TimeSpan.Zero;
                 }
-                return ToDateTime(((string)(LateBoundObject["TimeBeforeRemoval"])));
+                return ToTimeSpan(((string)(LateBoundObject["TimeBeforeRemoval"])));
             }
         }
 
@@ -1567,7 +1567,7 @@ namespace TorviTor.wmi
             // rules for that moment apply.
             long UTCOffset = (tempSpan.Ticks / ((long)(600000000)));
             tempString = dmtf.Substring(22, 3);
-            if ((tempString != "******"))
+            if ((tempString != "***"))
             {
                 // The four characters from index 21 include the sign, so "+060" parses to 60 and
                 // "-300" to -300.
@@ -1588,6 +1588,25 @@ namespace TorviTor.wmi
                 value = value.AddMinutes(OffsetToBeAdjusted);
             }
             return value;
+        }
+
+        /// <summary>
+        /// Parses a 25-character DMTF interval laid out as ddddddddHHMMSS.mmmmmm:000: eight digits
+        /// of days, two digits each for hours, minutes and seconds, a dot and six digits of
+        /// microseconds. Any failure throws ArgumentOutOfRangeException.
+        /// </summary>
+        private static TimeSpan ToTimeSpan(string dmtfTimespan)
+        {
+            try
+            {
+                return new TimeSpan(int.Parse(dmtfTimespan.Substring(0, 8)), int.Parse(dmtfTimespan.Substring(8, 2)),
+                        int.Parse(dmtfTimespan.Substring(10, 2)), int.Parse(dmtfTimespan.Substring(12, 2)))
+                    .Add(TimeSpan.FromTicks(long.Parse(dmtfTimespan.Substring(15, 6)) * 10));
+            }
+            catch (Exception e)
+            {
+                throw new ArgumentOutOfRangeException(null, e.Message);
+            }
         }
 
         /// <summary>
@@ -1993,12 +2012,12 @@ namespace TorviTor.wmi
 
             public virtual void CopyTo(Array array, int index)
             {
-                // Elements are first copied as ManagementObject, then each slot is overwritten
+                // Elements are first copied as ManagementObject, then each copied slot is overwritten
                 // with a wrapper. The array must therefore accept both types, e.g. object[]; a
                 // ConcreteJob[] cannot take the first copy.
                 _privColObj.CopyTo(array, index);
                 int nCtr;
-                for (nCtr = 0; (nCtr < array.Length); nCtr = (nCtr + 1))
+                for (nCtr = index; (nCtr < index + _privColObj.Count); nCtr = (nCtr + 1))
                 {
                     array.SetValue(new ConcreteJob(((ManagementObject)(array.GetValue(nCtr)))), nCtr);
                 }

@@ -1120,14 +1120,14 @@ namespace TorviTor.wmi
             }
             
             /// <summary>
-            /// Copies the raw management objects first, then replaces each array slot with a
+            /// Copies the raw management objects first, then replaces each copied slot with a
             /// wrapper around the object it holds.
             /// </summary>
             public virtual void CopyTo(System.Array array, int index)
             {
                 this._privColObj.CopyTo(array, index);
                 int nCtr;
-                for (nCtr = 0; (nCtr < array.Length); nCtr = (nCtr + 1))
+                for (nCtr = index; (nCtr < index + this._privColObj.Count); nCtr = (nCtr + 1))
                 {
                     array.SetValue(new ImageManagementService(((ManagementObject)(array.GetValue(nCtr)))), nCtr);
                 }
@@ -1829,7 +1829,7 @@ namespace TorviTor.wmi
             // Disposes the bound management object only on the first call; later calls do nothing.
             if ((this._disposedValue == false))
             {
-                this._privateLateBoundObject.Dispose();
+                this._privateLateBoundObject?.Dispose();
             }
             this._disposedValue = true;
         }

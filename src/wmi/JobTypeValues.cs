@@ -34,11 +34,11 @@ namespace TorviTor.wmi {
         
         RestoreVirtualMachine = 15,
         
-        PauseVirtualMachine = 26,
+        PauseVirtualMachine = 16,
         
-        ResumeVirtualMachine = 27,
+        ResumeVirtualMachine = 17,
         
-        ResetVirtualMachine = 28,
+        ResetVirtualMachine = 18,
         
         AddVirtualMachineResources = 30,
         

@@ -274,20 +274,20 @@ namespace TorviTor.wmi
             }
         }
 
-        public DateTime ElapsedTime
+        public TimeSpan ElapsedTime
         {
             get
             {
                 if ((this.LateBoundObject["ElapsedTime"] != null))
                 {
-                    return ToDateTime(((string)(this.LateBoundObject["ElapsedTime"])));
+                    return ToTimeSpan(((string)(this.LateBoundObject["ElapsedTime"])));
                 }
                 else
                 {
-                    // Missing time values read as DateTime.MinValue. Present values go through
-                    // ToDateTime, which throws ArgumentOutOfRangeException unless the text is a
-                    // 25-character DMTF stamp.
-                    return DateTime.MinValue;
+                    // A missing interval reads as TimeSpan.Zero. Present values go through
+                    // ToTimeSpan, which throws ArgumentOutOfRangeException unless the text is a
+                    // 25-character DMTF interval.
+                    return TimeSpan.Zero;
                 }
             }
         }
@@ -834,17 +834,17 @@ namespace TorviTor.wmi
             }
         }
 
-        public DateTime RunStartInterval
+        public TimeSpan RunStartInterval
         {
             get
             {
                 if ((this.LateBoundObject["RunStartInterval"] != null))
                 {
-                    return ToDateTime(((string)(this.LateBoundObject["RunStartInterval"])));
+                    return ToTimeSpan(((string)(this.LateBoundObject["RunStartInterval"])));
                 }
                 else
                 {
-                    return DateTime.MinValue;
+                    return TimeSpan.Zero;
                 }
             }
         }
@@ -927,17 +927,17 @@ namespace TorviTor.wmi
 
         public bool IsTimeBeforeRemovalNull => this.LateBoundObject["TimeBeforeRemoval"] == null;
 
-        public DateTime TimeBeforeRemoval
+        public TimeSpan TimeBeforeRemoval
         {
             get
             {
                 if ((this.LateBoundObject["TimeBeforeRemoval"] != null))
                 {
-                    return ToDateTime(((string)(this.LateBoundObject["TimeBeforeRemoval"])));
+                    return ToTimeSpan(((string)(this.LateBoundObject["TimeBeforeRemoval"])));
                 }
                 else
                 {
-                    return DateTime.MinValue;
+                    return TimeSpan.Zero;
                 }
             }
         }
@@ -1388,6 +1388,25 @@ namespace TorviTor.wmi
                 returnDateTime = returnDateTime.AddMinutes((double)OffsetToBeAdjusted);
             }
             return returnDateTime;
+        }
+
+        /// <summary>
+        /// Parses a 25-character DMTF interval laid out as ddddddddHHMMSS.mmmmmm:000: eight digits
+        /// of days, two digits each for hours, minutes and seconds, a dot and six digits of
+        /// microseconds. Any failure throws ArgumentOutOfRangeException.
+        /// </summary>
+        private static TimeSpan ToTimeSpan(string dmtfTimespan)
+        {
+            try
+            {
+                return new TimeSpan(int.Parse(dmtfTimespan.Substring(0, 8)), int.Parse(dmtfTimespan.Substring(8, 2)),
+                        int.Parse(dmtfTimespan.Substring(10, 2)), int.Parse(dmtfTimespan.Substring(12, 2)))
+                    .Add(TimeSpan.FromTicks(long.Parse(dmtfTimespan.Substring(15, 6)) * 10));
+            }
+            catch (Exception e)
+            {
+                throw new ArgumentOutOfRangeException(null, e.Message);
+            }
         }
         #endregion
 
@@ -1962,7 +1981,7 @@ namespace TorviTor.wmi
                 int nCtr;
                 // The raw ManagementObjects copied in are then replaced in place by MigrationJob
                 // wrappers, so the array must accept both types, for example object[].
-                for (nCtr = 0; (nCtr < array.Length); nCtr = (nCtr + 1))
+                for (nCtr = index; (nCtr < index + this._privColObj.Count); nCtr = (nCtr + 1))
                 {
                     array.SetValue(new MigrationJob(((ManagementObject)(array.GetValue(nCtr)))), nCtr);
                 }

@@ -965,13 +965,13 @@ namespace TorviTor.wmi
                 job = null;
                 if ((((outParams != null) 
                             && (outParams.Properties["Job"] != null)) 
-                            && (outParams.Properties["Job"].ToString() != "")))
+                            && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(outParams.Properties["Job"].ToString())));
+                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
                 }
                 resultingFeatureSettings = null;
                 if (((outParams == null) 
-                            || (outParams.Properties["ResultingFeatureSettings"] == null)))
+                            || (outParams.Properties["ResultingFeatureSettings"]?.Value == null)))
                 {
                     return System.Convert.ToUInt32(outParams.Properties["ReturnValue"].Value);
                 }
@@ -1050,9 +1050,9 @@ namespace TorviTor.wmi
                 job = null;
                 if ((((outParams != null) 
                             && (outParams.Properties["Job"] != null)) 
-                            && (outParams.Properties["Job"].ToString() != "")))
+                            && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(outParams.Properties["Job"].ToString())));
+                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
                 }
                 return System.Convert.ToUInt32(((outParams == null) 
                                 ? null : outParams.Properties["ReturnValue"].Value));
@@ -1086,13 +1086,13 @@ namespace TorviTor.wmi
                 job = null;
                 if ((((outParams != null) 
                             && (outParams.Properties["Job"] != null)) 
-                            && (outParams.Properties["Job"].ToString() != "")))
+                            && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(outParams.Properties["Job"].ToString())));
+                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
                 }
                 resultingResourceSettings = null;
                 if (((outParams == null) 
-                            || (outParams.Properties["ResultingResourceSettings"] == null)))
+                            || (outParams.Properties["ResultingResourceSettings"]?.Value == null)))
                 {
                     return System.Convert.ToUInt32(outParams.Properties["ReturnValue"].Value);
                 }
@@ -1170,18 +1170,18 @@ namespace TorviTor.wmi
                 job = null;
                 if ((((outParams != null) 
                             && (outParams.Properties["Job"] != null)) 
-                            && (outParams.Properties["Job"].ToString() != "")))
+                            && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(outParams.Properties["Job"].ToString())));
+                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
                 }
                 resultingSystem = null;
                 // resultingSystem stays null when the output has no reference or an empty one, the
                 // same rule job follows above.
                 if ((((outParams != null) 
                             && (outParams.Properties["ResultingSystem"] != null)) 
-                            && (outParams.Properties["ResultingSystem"].ToString() != "")))
+                            && (System.Convert.ToString(outParams.Properties["ResultingSystem"].Value) != "")))
                 {
-                    resultingSystem = new System.Management.ManagementPath(((string)(outParams.Properties["ResultingSystem"].ToString())));
+                    resultingSystem = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["ResultingSystem"].Value))));
                 }
                 return System.Convert.ToUInt32(((outParams == null) 
                                 ? null : outParams.Properties["ReturnValue"].Value));
@@ -1590,9 +1590,9 @@ namespace TorviTor.wmi
                 job = null;
                 if ((((outParams != null) 
                             && (outParams.Properties["Job"] != null)) 
-                            && (outParams.Properties["Job"].ToString() != "")))
+                            && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(outParams.Properties["Job"].ToString())));
+                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
                 }
                 return System.Convert.ToUInt32(((outParams == null) 
                                 ? null : outParams.Properties["ReturnValue"].Value));
@@ -1624,13 +1624,13 @@ namespace TorviTor.wmi
                 job = null;
                 if ((((outParams != null) 
                             && (outParams.Properties["Job"] != null)) 
-                            && (outParams.Properties["Job"].ToString() != "")))
+                            && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(outParams.Properties["Job"].ToString())));
+                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
                 }
                 resultingFeatureSettings = null;
                 if (((outParams == null) 
-                            || (outParams.Properties["ResultingFeatureSettings"] == null)))
+                            || (outParams.Properties["ResultingFeatureSettings"]?.Value == null)))
                 {
                     return System.Convert.ToUInt32(outParams.Properties["ReturnValue"].Value);
                 }
@@ -1677,9 +1677,9 @@ namespace TorviTor.wmi
                 job = null;
                 if ((((outParams != null) 
                             && (outParams.Properties["Job"] != null)) 
-                            && (outParams.Properties["Job"].ToString() != "")))
+                            && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(outParams.Properties["Job"].ToString())));
+                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
                 }
                 return System.Convert.ToUInt32(((outParams == null) 
                                 ? null : outParams.Properties["ReturnValue"].Value));
@@ -1864,9 +1864,9 @@ namespace TorviTor.wmi
                 job = null;
                 if ((((outParams != null) 
                             && (outParams.Properties["Job"] != null)) 
-                            && (outParams.Properties["Job"].ToString() != "")))
+                            && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(outParams.Properties["Job"].ToString())));
+                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
                 }
                 return System.Convert.ToUInt32(((outParams == null) 
                                 ? null : outParams.Properties["ReturnValue"].Value));
@@ -1921,9 +1921,9 @@ namespace TorviTor.wmi
                 job = null;
                 if ((((outParams != null) 
                             && (outParams.Properties["Job"] != null)) 
-                            && (outParams.Properties["Job"].ToString() != "")))
+                            && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(outParams.Properties["Job"].ToString())));
+                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
                 }
                 return System.Convert.ToUInt32(((outParams == null) 
                                 ? null : outParams.Properties["ReturnValue"].Value));
@@ -1970,9 +1970,9 @@ namespace TorviTor.wmi
                 job = null;
                 if ((((outParams != null) 
                             && (outParams.Properties["Job"] != null)) 
-                            && (outParams.Properties["Job"].ToString() != "")))
+                            && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(outParams.Properties["Job"].ToString())));
+                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
                 }
                 return System.Convert.ToUInt32(((outParams == null) 
                                 ? null : outParams.Properties["ReturnValue"].Value));
@@ -2003,9 +2003,9 @@ namespace TorviTor.wmi
                 job = null;
                 if ((((outParams != null) 
                             && (outParams.Properties["Job"] != null)) 
-                            && (outParams.Properties["Job"].ToString() != "")))
+                            && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(outParams.Properties["Job"].ToString())));
+                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
                 }
                 return System.Convert.ToUInt32(((outParams == null) 
                                 ? null : outParams.Properties["ReturnValue"].Value));
@@ -2043,9 +2043,9 @@ namespace TorviTor.wmi
                 job = null;
                 if ((((outParams != null) 
                             && (outParams.Properties["Job"] != null)) 
-                            && (outParams.Properties["Job"].ToString() != "")))
+                            && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(outParams.Properties["Job"].ToString())));
+                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
                 }
                 return System.Convert.ToUInt32(((outParams == null) 
                                 ? null : outParams.Properties["ReturnValue"].Value));
@@ -2120,9 +2120,9 @@ namespace TorviTor.wmi
                 job = null;
                 if ((((outParams != null) 
                             && (outParams.Properties["Job"] != null)) 
-                            && (outParams.Properties["Job"].ToString() != "")))
+                            && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(outParams.Properties["Job"].ToString())));
+                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
                 }
                 // A missing RoundTripTime reads as 0 through Convert.ToUInt32, which matches the
                 // value an embedded call returns.
@@ -2211,12 +2211,12 @@ namespace TorviTor.wmi
             
             public virtual void CopyTo(System.Array array, int index)
             {
-                // After the raw copy, every slot is overwritten with a wrapper built from it. The
+                // After the raw copy, every copied slot is overwritten with a wrapper built from it. The
                 // target array must therefore accept both ManagementObject and
                 // VirtualSystemManagementService values, for example object[].
                 _privColObj.CopyTo(array, index);
                 int nCtr;
-                for (nCtr = 0; (nCtr < array.Length); nCtr = (nCtr + 1))
+                for (nCtr = index; (nCtr < index + _privColObj.Count); nCtr = (nCtr + 1))
                 {
                     array.SetValue(new VirtualSystemManagementService(((System.Management.ManagementObject)(array.GetValue(nCtr)))), nCtr);
                 }
@@ -2730,7 +2730,7 @@ namespace TorviTor.wmi
             // Only the first call disposes the bound object; later calls only set the flag again.
             if ((this._disposedValue == false))
             {
-                this._privateLateBoundObject.Dispose();
+                this._privateLateBoundObject?.Dispose();
             }
             this._disposedValue = true;
         }

@@ -794,7 +794,7 @@ namespace TorviTor.wmi {
             /// </summary>
             public virtual void CopyTo(System.Array array, int index) {
                 _privColObj.CopyTo(array, index);
-                for (int i = 0; (i < array.Length); i = (i + 1)) {
+                for (int i = index; (i < index + _privColObj.Count); i = (i + 1)) {
                     array.SetValue(new VirtualSystemMigrationSettingData(((ManagementObject)(array.GetValue(i)))), i);
                 }
             }

@@ -381,7 +381,7 @@ namespace TorviTor.wmi {
         protected virtual void Dispose(bool disposing)
         {
             if ((_disposedValue == false)) {
-                _privateLateBoundObject.Dispose();
+                _privateLateBoundObject?.Dispose();
                 _disposedValue = true;
             }
         }
@@ -810,11 +810,11 @@ namespace TorviTor.wmi {
 
             public virtual void CopyTo(System.Array array, int index)
             {
-                // The raw objects are copied first, then each slot is replaced with a wrapper
+                // The raw objects are copied first, then each copied slot is replaced with a wrapper
                 // around the object it holds.
                 _privColObj.CopyTo(array, index);
                 int nCtr;
-				for (nCtr = 0; (nCtr < array.Length); nCtr = (nCtr + 1)) {
+				for (nCtr = index; (nCtr < index + _privColObj.Count); nCtr = (nCtr + 1)) {
 					array.SetValue(new VirtualSystemSnapshotSettingData(((System.Management.ManagementObject)(array.GetValue(nCtr)))), nCtr);
 				}
             }
