@@ -104,7 +104,7 @@ namespace TorviTor
                     if (!Task.WaitAll(tasks.ToArray(), timeoutinSeconds * 1000))
                     {
                         string message = "At least one checkpoint operation timed out.";
-                        TtHelpers.LogEvent(message, EventLogEntryType.Error, 2);
+                        TtHelpers.LogEvent(message, EventLogEntryType.Error, (int)EEventLogEventId.Error);
                         result.Result = new ExternalException(message, new TimeoutException());
                         foreach (var innerTask in tasks.Where(t => t.IsFaulted))
                             result.InnerExceptions.Add(innerTask.Exception);
@@ -124,13 +124,13 @@ namespace TorviTor
             catch (MethodInvocationException e)
             {
                 string error = $"failed: Wmi method call failed. {e.Message} {e.StackTrace}";
-                TtHelpers.LogEvent(error, EventLogEntryType.Error, 2);
+                TtHelpers.LogEvent(error, EventLogEntryType.Error, (int)EEventLogEventId.Error);
                 return error;
             }
             catch (Exception e)
             {
                 string error = $"failed: {e.Message} {e.StackTrace}";
-                TtHelpers.LogEvent(error, EventLogEntryType.Error, 2);
+                TtHelpers.LogEvent(error, EventLogEntryType.Error, (int)EEventLogEventId.Error);
                 return error;
             }
         }
@@ -170,13 +170,13 @@ namespace TorviTor
             catch (MethodInvocationException e)
             {
                 string error = $"failed: Wmi method call failed. {e.Message} {e.StackTrace}";
-                TtHelpers.LogEvent(error, EventLogEntryType.Error, 2);
+                TtHelpers.LogEvent(error, EventLogEntryType.Error, (int)EEventLogEventId.Error);
                 return error;
             }
             catch (Exception e)
             {
                 string error = $"failed: {e.Message} {e.StackTrace}";
-                TtHelpers.LogEvent(error, EventLogEntryType.Error, 2);
+                TtHelpers.LogEvent(error, EventLogEntryType.Error, (int)EEventLogEventId.Error);
                 return error;
             }
         }
@@ -241,13 +241,13 @@ namespace TorviTor
                     string.IsNullOrEmpty(vhdDestinationPath) || string.IsNullOrEmpty(smartPagingFilePath)
                 ) {
                 var invalidParameters = "failed: IsNullOrEmpty(" + path + "):" + string.IsNullOrEmpty(path) + " IsNullOrEmpty(" + virtualMachinePath + "):" + string.IsNullOrEmpty(virtualMachinePath) + " IsNullOrEmpty(" + snapshotFilePath + "):" + string.IsNullOrEmpty(snapshotFilePath) + " IsNullOrEmpty(" + vhdDestinationPath + "):" + string.IsNullOrEmpty(vhdDestinationPath) + " IsNullOrEmpty(" + smartPagingFilePath + "):" + string.IsNullOrEmpty(smartPagingFilePath) + " File.Exists(" + path + "):" + File.Exists(path) + " Directory.Exists(" + virtualMachinePath + "):" + Directory.Exists(virtualMachinePath);
-                TtHelpers.LogEvent(invalidParameters, EventLogEntryType.Error, 2);
+                TtHelpers.LogEvent(invalidParameters, EventLogEntryType.Error, (int)EEventLogEventId.Error);
                 return invalidParameters;
             }
             var service = VirtualSystemManagementService.GetInstances().OfType<VirtualSystemManagementService>().FirstOrDefault();
             if (service == null)
             {
-                TtHelpers.LogEvent("could not get a reference to Virtual System Management Service or it is disabled.", EventLogEntryType.Error, 2);
+                TtHelpers.LogEvent("could not get a reference to Virtual System Management Service or it is disabled.", EventLogEntryType.Error, (int)EEventLogEventId.Error);
 
                 return "failed: could not get a reference to Virtual System Management Service or it is disabled.";
             }
@@ -386,9 +386,9 @@ namespace TorviTor
             }
 
             if (status.StartsWith("passed:", StringComparison.CurrentCultureIgnoreCase))
-                TtHelpers.LogEvent(status, EventLogEntryType.Information, 1);
+                TtHelpers.LogEvent(status, EventLogEntryType.Information, (int)EEventLogEventId.Debug);
             else
-                TtHelpers.LogEvent(status, EventLogEntryType.Error, 2);
+                TtHelpers.LogEvent(status, EventLogEntryType.Error, (int)EEventLogEventId.Error);
 
             return status;
         }
@@ -615,7 +615,7 @@ namespace TorviTor
                 var service = ImageManagementService.GetInstances().OfType<ImageManagementService>().FirstOrDefault();
                 if (service == null)
                 {
-                    TtHelpers.LogEvent("failed: could not get a reference to Image Management Service or it is disabled.", EventLogEntryType.Error, 2);
+                    TtHelpers.LogEvent("failed: could not get a reference to Image Management Service or it is disabled.", EventLogEntryType.Error, (int)EEventLogEventId.Error);
 
                     return "failed: could not get a reference to Image Management Service or it is disabled.";
                 }
@@ -624,18 +624,18 @@ namespace TorviTor
                 {
                     if(TtHelpers.Error(service.SetParentVirtualHardDisk(item.Key, true, null, item.Value, out ManagementPath job), job, out string jobError))
                     {
-                        TtHelpers.LogEvent($"failed: SetParentVirtualHardDisk. {jobError}", EventLogEntryType.Error, 2);
+                        TtHelpers.LogEvent($"failed: SetParentVirtualHardDisk. {jobError}", EventLogEntryType.Error, (int)EEventLogEventId.Error);
                         return $"failed: SetParentVirtualHardDisk. {jobError}";
                     }
                 }
                 
             }
             catch (Exception e) {
-                TtHelpers.LogEvent($"failed: script parameter is invalid.{e.Message}", EventLogEntryType.Error, 2);
+                TtHelpers.LogEvent($"failed: script parameter is invalid.{e.Message}", EventLogEntryType.Error, (int)EEventLogEventId.Error);
                 return $"failed: script parameter is invalid.{e.Message}";
                 }
 
-            TtHelpers.LogEvent("passed: SetParentVirtualHardDisk passed for all child-parent pairs.", EventLogEntryType.Information, 1);
+            TtHelpers.LogEvent("passed: SetParentVirtualHardDisk passed for all child-parent pairs.", EventLogEntryType.Information, (int)EEventLogEventId.Debug);
             return $"passed: SetParentVirtualHardDisk passed for all child-parent pairs.";
 
 

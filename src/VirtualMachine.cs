@@ -229,7 +229,7 @@ namespace TorviTor
                          TtImporterPsScripts.SSource,
                          string.Format("Getting VM with VMId: {0} failed with,\n{1}", vmId,
                              currentVmState.Substring(currentVmState.IndexOf(':') + 1)),
-                         EventLogEntryType.Warning, 2);
+                         EventLogEntryType.Warning, (int)EEventLogEventId.Error);
                      autoEvent.Set();
                      return;
                  }
