@@ -530,8 +530,8 @@ namespace TorviTor.wmi
                 if ((null == LateBoundObject["JobType"]))
                 {
                     // Unlike the other numeric properties, a null JobType does not map to zero but
-                    // to the member with value 171.
-                    return (JobTypeValues)Convert.ToInt32(171);
+                    // to NullEnumValue.
+                    return JobTypeValues.NullEnumValue;
                 }
                 // Convert.ToInt32 accepts any boxed integer type, so this getter does not depend
                 // on the exact type WMI returns, unlike the unboxing casts elsewhere.

@@ -514,7 +514,7 @@ namespace TorviTor.wmi
                 {
                     // A missing job type maps to NullEnumValue (308), not Unknown0. Raw values
                     // outside the enum are cast through unchanged.
-                    return ((JobTypeValues)(System.Convert.ToInt32(308)));
+                    return JobTypeValues.NullEnumValue;
                 }
                 return ((JobTypeValues)(System.Convert.ToInt32(this.LateBoundObject["JobType"])));
             }

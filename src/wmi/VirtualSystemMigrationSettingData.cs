@@ -323,7 +323,7 @@ namespace TorviTor.wmi {
                 if ((LateBoundObject["MigrationType"] == null)) {
                     // An unset MigrationType reads as a fixed fallback value, so this getter alone
                     // cannot show that nothing was set. Check IsMigrationTypeNull for that.
-                    return ((MigrationTypeValues)(System.Convert.ToInt32(32773)));
+                    return MigrationTypeValues.NullEnumValue;
                 }
                 else {
                     return ((MigrationTypeValues)(System.Convert.ToInt32(LateBoundObject["MigrationType"])));
@@ -432,7 +432,7 @@ namespace TorviTor.wmi {
                     // An unset property reads as NullEnumValue (0). The setter maps NullEnumValue
                     // back to null, so reading and writing this value round-trips without ever
                     // storing a 0.
-                    return ((TransportTypeValues)(System.Convert.ToInt32(0)));
+                    return TransportTypeValues.NullEnumValue;
                 }
                 else {
                     // Convert.ToInt32 accepts whatever boxed integral type WMI returns. A direct
