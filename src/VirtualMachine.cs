@@ -542,7 +542,7 @@ namespace TorviTor
                         (int)TtImporterProviderSample.eLogEvent.Exception);
                     throw new InstanceNotFoundException(errorMessage);
                 }
-                foreach (var snapshotObj in snapshotObjs.OfType<ManagementObject>())
+                foreach (var snapshotObj in snapshotObjs)
                 {
                     if (snapshotObj == null)
                         continue;

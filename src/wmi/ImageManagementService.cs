@@ -825,7 +825,7 @@ namespace TorviTor.wmi
                 // stamped +060, read on a machine at +120, gets 60 minutes added; read on a
                 // machine at -300, it gets 360 minutes subtracted.
                 OffsetToBeAdjusted = ((int)((OffsetMins - UTCOffset)));
-                datetimeValue = datetimeValue.AddMinutes(((double)(OffsetToBeAdjusted)));
+                datetimeValue = datetimeValue.AddMinutes(OffsetToBeAdjusted);
             }
             return datetimeValue;
         }
@@ -858,7 +858,7 @@ namespace TorviTor.wmi
                 {
                     // Negative offsets drop the minus sign from the number's text and put it back
                     // in front of the padding: -30 minutes gives "-30", then "30", then "-030".
-                    string strTemp = ((long)(OffsetMins)).ToString();
+                    string strTemp = OffsetMins.ToString();
                     utcString = ("-" + strTemp.Substring(1, (strTemp.Length - 1)).PadLeft(3, '0'));
                 }
             }
@@ -1007,13 +1007,13 @@ namespace TorviTor.wmi
         // Default constructor
         public ImageManagementService()
         {
-            this.InitializeObject(((ManagementScope)(null)), ((ManagementPath)(null)), null);
+            this.InitializeObject(null, null, null);
         }
         
         // Constructor taking the keys of a WMI object
         public ImageManagementService(string keyCreationClassName, string keyName, string keySystemCreationClassName, string keySystemName)
         {
-            this.InitializeObject(((ManagementScope)(null)), new ManagementPath(ConstructPath(keyCreationClassName, keyName, keySystemCreationClassName, keySystemName)), null);
+            this.InitializeObject(null, new ManagementPath(ConstructPath(keyCreationClassName, keyName, keySystemCreationClassName, keySystemName)), null);
         }
         
         // Constructor taking a ManagementScope and the keys of a WMI object
@@ -1391,22 +1391,22 @@ namespace TorviTor.wmi
         // Methods to get the collection of objects
         public static ImageManagementServiceCollection GetInstances()
         {
-            return GetInstances(((ManagementScope)(null)), ((string)(null)), ((string[])(null)));
+            return GetInstances(null, null, null);
         }
 
         public static ImageManagementServiceCollection GetInstances(string condition)
         {
-            return GetInstances(((ManagementScope)(null)), condition, ((string[])(null)));
+            return GetInstances(null, condition, null);
         }
         
         public static ImageManagementServiceCollection GetInstances(string[] selectedProperties)
         {
-            return GetInstances(((ManagementScope)(null)), ((string)(null)), selectedProperties);
+            return GetInstances(null, null, selectedProperties);
         }
         
         public static ImageManagementServiceCollection GetInstances(string condition, string[] selectedProperties)
         {
-            return GetInstances(((ManagementScope)(null)), condition, selectedProperties);
+            return GetInstances(null, condition, selectedProperties);
         }
         
         /// <summary>
@@ -1444,12 +1444,12 @@ namespace TorviTor.wmi
         
         public static ImageManagementServiceCollection GetInstances(ManagementScope mgmtScope, string condition)
         {
-            return GetInstances(mgmtScope, condition, ((string[])(null)));
+            return GetInstances(mgmtScope, condition, null);
         }
         
         public static ImageManagementServiceCollection GetInstances(ManagementScope mgmtScope, string[] selectedProperties)
         {
-            return GetInstances(mgmtScope, ((string)(null)), selectedProperties);
+            return GetInstances(mgmtScope, null, selectedProperties);
         }
                 
         /// <summary>

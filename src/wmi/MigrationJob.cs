@@ -1385,7 +1385,7 @@ namespace TorviTor.wmi
                 // "20040115103000.000000+000" read on a machine at UTC+60 minutes comes back as
                 // 11:30. The result keeps DateTimeKind.Unspecified.
                 OffsetToBeAdjusted = (int)(OffsetMins - UTCOffset);
-                returnDateTime = returnDateTime.AddMinutes((double)OffsetToBeAdjusted);
+                returnDateTime = returnDateTime.AddMinutes(OffsetToBeAdjusted);
             }
             return returnDateTime;
         }

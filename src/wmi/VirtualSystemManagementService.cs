@@ -967,7 +967,7 @@ namespace TorviTor.wmi
                             && (outParams.Properties["Job"] != null)) 
                             && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
+                    job = new System.Management.ManagementPath(System.Convert.ToString(outParams.Properties["Job"].Value));
                 }
                 resultingFeatureSettings = null;
                 if (((outParams == null) 
@@ -1052,7 +1052,7 @@ namespace TorviTor.wmi
                             && (outParams.Properties["Job"] != null)) 
                             && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
+                    job = new System.Management.ManagementPath(System.Convert.ToString(outParams.Properties["Job"].Value));
                 }
                 return System.Convert.ToUInt32(((outParams == null) 
                                 ? null : outParams.Properties["ReturnValue"].Value));
@@ -1088,7 +1088,7 @@ namespace TorviTor.wmi
                             && (outParams.Properties["Job"] != null)) 
                             && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
+                    job = new System.Management.ManagementPath(System.Convert.ToString(outParams.Properties["Job"].Value));
                 }
                 resultingResourceSettings = null;
                 if (((outParams == null) 
@@ -1172,7 +1172,7 @@ namespace TorviTor.wmi
                             && (outParams.Properties["Job"] != null)) 
                             && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
+                    job = new System.Management.ManagementPath(System.Convert.ToString(outParams.Properties["Job"].Value));
                 }
                 resultingSystem = null;
                 // resultingSystem stays null when the output has no reference or an empty one, the
@@ -1181,7 +1181,7 @@ namespace TorviTor.wmi
                             && (outParams.Properties["ResultingSystem"] != null)) 
                             && (System.Convert.ToString(outParams.Properties["ResultingSystem"].Value) != "")))
                 {
-                    resultingSystem = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["ResultingSystem"].Value))));
+                    resultingSystem = new System.Management.ManagementPath(System.Convert.ToString(outParams.Properties["ResultingSystem"].Value));
                 }
                 return System.Convert.ToUInt32(((outParams == null) 
                                 ? null : outParams.Properties["ReturnValue"].Value));
@@ -1592,7 +1592,7 @@ namespace TorviTor.wmi
                             && (outParams.Properties["Job"] != null)) 
                             && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
+                    job = new System.Management.ManagementPath(System.Convert.ToString(outParams.Properties["Job"].Value));
                 }
                 return System.Convert.ToUInt32(((outParams == null) 
                                 ? null : outParams.Properties["ReturnValue"].Value));
@@ -1626,7 +1626,7 @@ namespace TorviTor.wmi
                             && (outParams.Properties["Job"] != null)) 
                             && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
+                    job = new System.Management.ManagementPath(System.Convert.ToString(outParams.Properties["Job"].Value));
                 }
                 resultingFeatureSettings = null;
                 if (((outParams == null) 
@@ -1679,7 +1679,7 @@ namespace TorviTor.wmi
                             && (outParams.Properties["Job"] != null)) 
                             && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
+                    job = new System.Management.ManagementPath(System.Convert.ToString(outParams.Properties["Job"].Value));
                 }
                 return System.Convert.ToUInt32(((outParams == null) 
                                 ? null : outParams.Properties["ReturnValue"].Value));
@@ -1866,7 +1866,7 @@ namespace TorviTor.wmi
                             && (outParams.Properties["Job"] != null)) 
                             && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
+                    job = new System.Management.ManagementPath(System.Convert.ToString(outParams.Properties["Job"].Value));
                 }
                 return System.Convert.ToUInt32(((outParams == null) 
                                 ? null : outParams.Properties["ReturnValue"].Value));
@@ -1923,7 +1923,7 @@ namespace TorviTor.wmi
                             && (outParams.Properties["Job"] != null)) 
                             && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
+                    job = new System.Management.ManagementPath(System.Convert.ToString(outParams.Properties["Job"].Value));
                 }
                 return System.Convert.ToUInt32(((outParams == null) 
                                 ? null : outParams.Properties["ReturnValue"].Value));
@@ -1972,7 +1972,7 @@ namespace TorviTor.wmi
                             && (outParams.Properties["Job"] != null)) 
                             && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
+                    job = new System.Management.ManagementPath(System.Convert.ToString(outParams.Properties["Job"].Value));
                 }
                 return System.Convert.ToUInt32(((outParams == null) 
                                 ? null : outParams.Properties["ReturnValue"].Value));
@@ -2005,7 +2005,7 @@ namespace TorviTor.wmi
                             && (outParams.Properties["Job"] != null)) 
                             && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
+                    job = new System.Management.ManagementPath(System.Convert.ToString(outParams.Properties["Job"].Value));
                 }
                 return System.Convert.ToUInt32(((outParams == null) 
                                 ? null : outParams.Properties["ReturnValue"].Value));
@@ -2045,7 +2045,7 @@ namespace TorviTor.wmi
                             && (outParams.Properties["Job"] != null)) 
                             && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
+                    job = new System.Management.ManagementPath(System.Convert.ToString(outParams.Properties["Job"].Value));
                 }
                 return System.Convert.ToUInt32(((outParams == null) 
                                 ? null : outParams.Properties["ReturnValue"].Value));
@@ -2122,7 +2122,7 @@ namespace TorviTor.wmi
                             && (outParams.Properties["Job"] != null)) 
                             && (System.Convert.ToString(outParams.Properties["Job"].Value) != "")))
                 {
-                    job = new System.Management.ManagementPath(((string)(System.Convert.ToString(outParams.Properties["Job"].Value))));
+                    job = new System.Management.ManagementPath(System.Convert.ToString(outParams.Properties["Job"].Value));
                 }
                 // A missing RoundTripTime reads as 0 through Convert.ToUInt32, which matches the
                 // value an embedded call returns.
@@ -2533,7 +2533,7 @@ namespace TorviTor.wmi
             // offsets match, nothing changes.
             int diff = (((int)(UTCOffset)) 
                         - UTCOffsetApplied);
-            datetime = datetime.AddMinutes(((double)(diff)));
+            datetime = datetime.AddMinutes(diff);
             return datetime;
         }
 		

@@ -331,7 +331,7 @@ namespace TorviTor.wmi {
             }
             set {
                 // NullEnumValue clears the property to null instead of storing it.
-                if ((((MigrationTypeValues)(value)) == MigrationTypeValues.NullEnumValue)) {
+                if ((value == MigrationTypeValues.NullEnumValue)) {
                     LateBoundObject["MigrationType"] = null;
                 }
                 else {
@@ -442,7 +442,7 @@ namespace TorviTor.wmi {
                 }
             }
             set {
-                if ((((TransportTypeValues)(value)) 
+                if ((value 
                             == TransportTypeValues.NullEnumValue)) {
                     LateBoundObject["TransportType"] = null;
                 }

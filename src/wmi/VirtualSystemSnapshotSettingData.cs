@@ -174,25 +174,25 @@ namespace TorviTor.wmi {
 		public static VirtualSystemSnapshotSettingDataCollection GetInstances()
 		{
 			// Overloads without a scope pass null, which resolves through StaticScope below.
-			return GetInstances(((System.Management.ManagementScope)(null)), null, null);
+			return GetInstances(null, null, null);
 		}
 		
 		// Returns instances filtered with a condition
 		public static VirtualSystemSnapshotSettingDataCollection GetInstances(string condition)
 		{
-			return GetInstances(((System.Management.ManagementScope)(null)), condition, null);
+			return GetInstances(null, condition, null);
 		}
 		
 		// Returns instances with selected property values
 		public static VirtualSystemSnapshotSettingDataCollection GetInstances(string[] selectedProperties)
 		{
-			return GetInstances(((System.Management.ManagementScope)(null)), null, selectedProperties);
+			return GetInstances(null, null, selectedProperties);
 		}
 		
 		// Returns instances filtered with a condition and with the selected property values
 		public static VirtualSystemSnapshotSettingDataCollection GetInstances(string condition, string[] selectedProperties)
 		{
-			return GetInstances(((System.Management.ManagementScope)(null)), condition, selectedProperties);
+			return GetInstances(null, condition, selectedProperties);
 		}
 
         // Returns all instances in the WMI namespace, with the options provided
