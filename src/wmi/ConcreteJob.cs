@@ -1533,7 +1533,7 @@ namespace TorviTor.wmi
                 {
                     // The six digits count microseconds and one tick is 100 ns, so the factor is
                     // 10. For example, 123456 microseconds become 1,234,560 ticks, about 0.123 s.
-                    ticks = (long.Parse(tempString) * ((long)(10)));
+                    ticks = long.Parse(tempString) * 10;
                 }
                 // int.Parse accepts a leading minus sign, so this rejects fields such as "-1" that
                 // parse but cannot form a date.
@@ -1565,7 +1565,7 @@ namespace TorviTor.wmi
             // 600,000,000 ticks make one minute, so a local offset of two hours (72,000,000,000
             // ticks) gives 120. The offset is taken at the parsed moment, so the daylight saving
             // rules for that moment apply.
-            long UTCOffset = (tempSpan.Ticks / ((long)(600000000)));
+            long UTCOffset = tempSpan.Ticks / TimeSpan.TicksPerMinute;
             tempString = dmtf.Substring(22, 3);
             if ((tempString != "***"))
             {
@@ -1617,27 +1617,27 @@ namespace TorviTor.wmi
         private static string ToDmtfDateTime(DateTime date)
         {
             string UTCString;
-            var TimeSpan = TimeZone.CurrentTimeZone.GetUtcOffset(date);
-            var tempUtcString = ((long)(TimeSpan.Ticks / ((long)(600000000))));
+            var tickOffset = TimeZone.CurrentTimeZone.GetUtcOffset(date);
+            var UTCOffset = tickOffset.Ticks / TimeSpan.TicksPerMinute;
             // Three digits hold at most 999 minutes. A larger offset cannot be written, so the
             // value is converted to UTC and marked "+000" instead.
-            if ((Math.Abs(tempUtcString) > 999))
+            if ((Math.Abs(UTCOffset) > 999))
             {
                 date = date.ToUniversalTime();
                 UTCString = "+000";
             }
             else
             {
-                if ((TimeSpan.Ticks >= 0))
+                if ((tickOffset.Ticks >= 0))
                 {
                     // A positive offset of 90 minutes is written as "+090".
-                    UTCString = "+" + ((long)(TimeSpan.Ticks / ((long)(600000000)))).ToString().PadLeft(3, '0');
+                    UTCString = "+" + (tickOffset.Ticks / TimeSpan.TicksPerMinute).ToString().PadLeft(3, '0');
                 }
                 else
                 {
                     // Convert.ToString gives the digits with a leading minus, e.g. "-60". Dropping
                     // that first character and padding yields "-060".
-                    UTCString = System.Convert.ToString(tempUtcString);
+                    UTCString = System.Convert.ToString(UTCOffset);
                     UTCString = "-" + UTCString.Substring(1, UTCString.Length - 1).PadLeft(3, '0');
                 }
             }
@@ -1652,7 +1652,7 @@ namespace TorviTor.wmi
             // Multiplying by 1000 and dividing by 10000 divides the sub-second ticks by 10,
             // turning them into microseconds. For example, 1,234,567 ticks become 123456 and the
             // last tick is dropped.
-            long microseconds = ((date.Ticks - wholeSeconds.Ticks) * ((long)(1000))) / ((long)(10000));
+            long microseconds = (date.Ticks - wholeSeconds.Ticks) * 1000 / TimeSpan.TicksPerMillisecond;
             string tickString;
             tickString = microseconds.ToString();
             if ((tickString.Length > 6))

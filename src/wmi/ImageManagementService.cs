@@ -773,7 +773,7 @@ namespace TorviTor.wmi
                 {
                     // The fraction field holds microseconds and a tick is a tenth of a
                     // microsecond, so "000250" becomes 2500 ticks.
-                    ticks = (long.Parse(tempString) * ((long)(10)));
+                    ticks = long.Parse(tempString) * 10;
                 }
                 if ((((((((year < 0) 
                             || (month < 0)) 
@@ -803,8 +803,7 @@ namespace TorviTor.wmi
             System.TimeSpan tickOffset = System.TimeZone.CurrentTimeZone.GetUtcOffset(datetimeValue);
             int UTCOffset = 0;
             int OffsetToBeAdjusted = 0;
-            // 600000000 ticks is one minute: 60 seconds times 10,000,000 ticks per second.
-            long OffsetMins = (tickOffset.Ticks / ((long)(600000000)));
+            long OffsetMins = tickOffset.Ticks / TimeSpan.TicksPerMinute;
             // If the three offset digits are wildcards, no zone shift is applied and the fields
             // are taken as local time.
             tempString = dmtf.Substring(22, 3);
@@ -838,7 +837,7 @@ namespace TorviTor.wmi
         {
             string utcString = string.Empty;
             System.TimeSpan tickOffset = System.TimeZone.CurrentTimeZone.GetUtcOffset(date);
-            long OffsetMins = (tickOffset.Ticks / ((long)(600000000)));
+            long OffsetMins = tickOffset.Ticks / TimeSpan.TicksPerMinute;
             // DMTF has room for only three offset digits, so an offset beyond 999 minutes cannot
             // be written. In that case the value is converted to UTC and stamped +000 instead.
             if ((System.Math.Abs(OffsetMins) > 999))
@@ -852,7 +851,7 @@ namespace TorviTor.wmi
                 {
                     // Positive offsets are zero-padded to three digits: 60 minutes becomes "+060"
                     // and 330 becomes "+330".
-                    utcString = ("+" + ((tickOffset.Ticks / ((long)(600000000)))).ToString().PadLeft(3, '0'));
+                    utcString = ("+" + (tickOffset.Ticks / TimeSpan.TicksPerMinute).ToString().PadLeft(3, '0'));
                 }
                 else
                 {
@@ -866,7 +865,7 @@ namespace TorviTor.wmi
             System.DateTime dtTemp = new System.DateTime(date.Year, date.Month, date.Day, date.Hour, date.Minute, date.Second, 0);
             // The ticks past the whole second, divided by 10, give microseconds. A remainder of
             // 1234567 ticks becomes 123456, which is then padded to six digits.
-            long microsec = (((date.Ticks - dtTemp.Ticks) * 1000) / ((long)(10000)));
+            long microsec = (((date.Ticks - dtTemp.Ticks) * 1000) / TimeSpan.TicksPerMillisecond);
             string strMicrosec = microsec.ToString();
             if ((strMicrosec.Length > 6))
             {

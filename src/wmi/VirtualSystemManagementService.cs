@@ -2477,7 +2477,7 @@ namespace TorviTor.wmi
                 tempString = dmtf.Substring(15, 6);
                 if (("******" != tempString))
                 {
-                    ticks = (long.Parse(tempString) * ((long)(10)));
+                    ticks = long.Parse(tempString) * 10;
                 }
                 // int.Parse accepts a leading minus sign, so a field such as "-1" parses. This
                 // check turns negative parts into the same out-of-range failure.
@@ -2508,7 +2508,7 @@ namespace TorviTor.wmi
             System.TimeSpan tickOffset = System.TimeZone.CurrentTimeZone.GetUtcOffset(datetime);
             // One minute is 600,000,000 ticks, so this gives whole minutes. An offset of +2 hours
             // is 72,000,000,000 ticks and gives 120.
-            long UTCOffset = (tickOffset.Ticks / 600000000);
+            long UTCOffset = (tickOffset.Ticks / TimeSpan.TicksPerMinute);
             // Only the three digits after the sign are checked. "***" means the offset is
             // unspecified, and the value is returned as parsed with no shift to local time.
             tempString = dmtf.Substring(22, 3);
@@ -2546,7 +2546,7 @@ namespace TorviTor.wmi
             string utcString;
             System.TimeSpan tickOffset = System.TimeZone.CurrentTimeZone.GetUtcOffset(date);
             // Whole minutes of the local UTC offset at this date. One minute is 600,000,000 ticks.
-            long UTCOffset = (tickOffset.Ticks / 600000000);
+            long UTCOffset = (tickOffset.Ticks / TimeSpan.TicksPerMinute);
             // Three digits hold at most 999 minutes. A larger offset cannot be written, so the
             // value is converted to UTC and stamped "+000" instead.
             if ((System.Math.Abs(UTCOffset) > 999))
@@ -2560,7 +2560,7 @@ namespace TorviTor.wmi
                 {
                     // Positive offsets are zero-padded to three digits, so 60 minutes becomes
                     // "+060" and an offset of zero becomes "+000".
-                    utcString = string.Concat("+", (tickOffset.Ticks / 600000000).ToString().PadLeft(3, '0'));
+                    utcString = string.Concat("+", (tickOffset.Ticks / TimeSpan.TicksPerMinute).ToString().PadLeft(3, '0'));
                 }
                 else
                 {
@@ -2588,8 +2588,8 @@ namespace TorviTor.wmi
             // give 123,456 microseconds. Sub-second ticks stay below 10,000,000, so the result is
             // at most 999,999 and fits six digits.
             long microsec = ((date.Ticks - dtTemp.Ticks) 
-                        * ((long)(1000)));
-            microsec /= ((long)(10000));
+                        * 1000);
+            microsec /= TimeSpan.TicksPerMillisecond;
             string strMicrosec = microsec.ToString();
             if ((strMicrosec.Length > 6))
             {
