@@ -407,7 +407,7 @@ namespace TorviTor
                 var migrationSettings = VirtualSystemMigrationSettingData.CreateUnboundInstance();
                 migrationSettings["MigrationType"] = MigrationTypeValues.Storage;
 
-                var vmSnapshotSettingData = ComputerSystem.GetUnboundInstances(null, $"Name = '{EscapeWql(vmId)}'", null)
+                var vmObj = ComputerSystem.GetUnboundInstances(null, $"Name = '{EscapeWql(vmId)}'", null)
                                                 .OfType<ManagementObject>().FirstOrDefault();
 
                 var vmSettingData = VirtualSystemSettingData.GetUnboundInstances(null, $"VirtualSystemIdentifier = '{EscapeWql(vmId)}'", null)
@@ -459,7 +459,7 @@ namespace TorviTor
                 if (service != null)
                 {
                     var migrationResult = service.MigrateVirtualSystemToHost(
-                        vmSnapshotSettingData?.Path,
+                        vmObj?.Path,
                         null,
                         migrationSettings.GetText(TextFormat.CimDtd20),
                         resourcesList.ToArray(),
@@ -562,14 +562,14 @@ namespace TorviTor
                 {"backupConfigPath", backupConfigPath }, {"currentVMId", currentVmId }
             };
 
-            var result1 = TtHelpers.RunPsScript(script, parameters, bLogResult: true, bDisableVmEventing: false);
-            var result2 = TtHelpers.RunPsScript(string.Format(TtImporterPsScripts.StartVmScript, currentVmId),
+            var restoreResult = TtHelpers.RunPsScript(script, parameters, bLogResult: true, bDisableVmEventing: false);
+            var startResult = TtHelpers.RunPsScript(string.Format(TtImporterPsScripts.StartVmScript, currentVmId),
                 bLogResult: true, bDisableVmEventing: true);
 
-            if (result1.StartsWith("failed:", StringComparison.CurrentCultureIgnoreCase) || result2.StartsWith("failed:", StringComparison.CurrentCultureIgnoreCase))
-                return $"failed: network setting restore {result1} Start vm {result2}";
+            if (restoreResult.StartsWith("failed:", StringComparison.CurrentCultureIgnoreCase) || startResult.StartsWith("failed:", StringComparison.CurrentCultureIgnoreCase))
+                return $"failed: network setting restore {restoreResult} Start vm {startResult}";
 
-            return $"passed: network setting restore {result1} Start vm {result2}";
+            return $"passed: network setting restore {restoreResult} Start vm {startResult}";
         }
 
         //This method send the input script and its paramters to powershell

@@ -356,13 +356,13 @@ namespace TorviTor
                             }
 
                             //VM is not configured to support production checkpoints. Change the VM setting to allow production checkpoints
-                            var errorMessage1 = $"{vmId}: VM only supports standard checkpoints." +
+                            var checkpointTypeErrorMessage = $"{vmId}: VM only supports standard checkpoints." +
                                                 $" VmVersion: {System.Convert.ToDouble(vmsetting["Version"], System.Globalization.CultureInfo.InvariantCulture)} CheckpointType: {vmsetting["UserSnapshotType"]} " +
                                                 $"Please set the checkpoint type of vm to Production Checkpoint by running powershell " +
                                                 $"command{string.Format("\"get-vm -Id '{0}' | set-vm -CheckpointType Production\" on host {1}", vmId, Environment.MachineName)}";
-                            LogEvent(errorMessage1,
+                            LogEvent(checkpointTypeErrorMessage,
                                 EventLogEntryType.Error, (int) TtImporterProviderSample.eLogEvent.Exception);
-                            throw new NotSupportedException(errorMessage1);
+                            throw new NotSupportedException(checkpointTypeErrorMessage);
 
                         }
                         break;

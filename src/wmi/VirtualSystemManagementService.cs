@@ -982,9 +982,9 @@ namespace TorviTor.wmi
                     // stays null when the output has no such property.
                     int arrLen = ((System.Array)(outParams.Properties["ResultingFeatureSettings"].Value)).Length;
                     resultingFeatureSettings = new System.Management.ManagementPath[arrLen];
-                    for (int arrSize = 0; (arrSize < arrLen); arrSize = (arrSize + 1))
+                    for (int arrIndex = 0; (arrIndex < arrLen); arrIndex = (arrIndex + 1))
                     {
-                        resultingFeatureSettings[arrSize] = new System.Management.ManagementPath(((System.Array)(outParams.Properties["ResultingFeatureSettings"].Value)).GetValue(arrSize).ToString());
+                        resultingFeatureSettings[arrIndex] = new System.Management.ManagementPath(((System.Array)(outParams.Properties["ResultingFeatureSettings"].Value)).GetValue(arrIndex).ToString());
                     }
                     return System.Convert.ToUInt32(outParams.Properties["ReturnValue"].Value);
                 }
@@ -1102,9 +1102,9 @@ namespace TorviTor.wmi
                     // service's order. The out array stays null when the property is absent.
                     int arrLen = ((System.Array)(outParams.Properties["ResultingResourceSettings"].Value)).Length;
                     resultingResourceSettings = new System.Management.ManagementPath[arrLen];
-                    for (int arrSize = 0; (arrSize < arrLen); arrSize = (arrSize + 1))
+                    for (int arrIndex = 0; (arrIndex < arrLen); arrIndex = (arrIndex + 1))
                     {
-                        resultingResourceSettings[arrSize] = new System.Management.ManagementPath(((System.Array)(outParams.Properties["ResultingResourceSettings"].Value)).GetValue(arrSize).ToString());
+                        resultingResourceSettings[arrIndex] = new System.Management.ManagementPath(((System.Array)(outParams.Properties["ResultingResourceSettings"].Value)).GetValue(arrIndex).ToString());
                     }
                     return System.Convert.ToUInt32(outParams.Properties["ReturnValue"].Value);
                 }
@@ -1430,9 +1430,9 @@ namespace TorviTor.wmi
                 {
                     int arrLen = settingData.Length;
                     string[] arrPaths = new string[arrLen];
-                    for (int arrSize = 0; (arrSize < arrLen); arrSize = (arrSize + 1))
+                    for (int arrIndex = 0; (arrIndex < arrLen); arrIndex = (arrIndex + 1))
                     {
-                        arrPaths[arrSize] = ((ManagementPath)(settingData.GetValue(arrSize))).Path;
+                        arrPaths[arrIndex] = ((ManagementPath)(settingData.GetValue(arrIndex))).Path;
                     }
                     inParams["SettingData"] = arrPaths;
                 }
@@ -1497,7 +1497,7 @@ namespace TorviTor.wmi
             System.Management.ManagementBaseObject outParams;
             int arrLen;
             ManagementPath[] tempPaths;
-            int arrSize;
+            int arrIndex;
             if ((_isEmbedded == false))
             {
                 inParams = _privateLateBoundObject.GetMethodParameters("ImportSnapshotDefinitions");
@@ -1516,9 +1516,9 @@ namespace TorviTor.wmi
                 {
                     arrLen = ((System.Array)(outParams["ImportedSnapshots"])).Length;
                     tempPaths = new ManagementPath[arrLen];
-                    for (arrSize = 0; (arrSize < arrLen); arrSize = (arrSize + 1))
+                    for (arrIndex = 0; (arrIndex < arrLen); arrIndex = (arrIndex + 1))
                     {
-                        tempPaths[arrSize] = new System.Management.ManagementPath(((System.Array)(outParams["ImportedSnapshots"])).GetValue(arrSize).ToString());
+                        tempPaths[arrIndex] = new System.Management.ManagementPath(((System.Array)(outParams["ImportedSnapshots"])).GetValue(arrIndex).ToString());
                     }
                     importedSnapshots = tempPaths;
                 }
@@ -1640,9 +1640,9 @@ namespace TorviTor.wmi
                     // is null when the output has no ResultingFeatureSettings.
                     int arrLen = ((System.Array)(outParams.Properties["ResultingFeatureSettings"].Value)).Length;
                     resultingFeatureSettings = new System.Management.ManagementPath[arrLen];
-                    for (int arrSize = 0; (arrSize < arrLen); arrSize = (arrSize + 1))
+                    for (int arrIndex = 0; (arrIndex < arrLen); arrIndex = (arrIndex + 1))
                     {
-                        resultingFeatureSettings[arrSize] = new System.Management.ManagementPath(((System.Array)(outParams.Properties["ResultingFeatureSettings"].Value)).GetValue(arrSize).ToString());
+                        resultingFeatureSettings[arrIndex] = new System.Management.ManagementPath(((System.Array)(outParams.Properties["ResultingFeatureSettings"].Value)).GetValue(arrIndex).ToString());
                     }
                     return System.Convert.ToUInt32(outParams.Properties["ReturnValue"].Value);
                 }
@@ -1726,9 +1726,9 @@ namespace TorviTor.wmi
                     // conversion and order match AddResourceSettings.
                     int arrLen = ((System.Array)(outParams["ResultingResourceSettings"])).Length;
                     resultingResourceSettings = new System.Management.ManagementPath[arrLen];
-                    for (int arrSize = 0; (arrSize < arrLen); arrSize = (arrSize + 1))
+                    for (int arrIndex = 0; (arrIndex < arrLen); arrIndex = (arrIndex + 1))
                     {
-                        resultingResourceSettings[arrSize] = new System.Management.ManagementPath(((System.Array)(outParams["ResultingResourceSettings"])).GetValue(arrSize).ToString());
+                        resultingResourceSettings[arrIndex] = new System.Management.ManagementPath(((System.Array)(outParams["ResultingResourceSettings"])).GetValue(arrIndex).ToString());
                     }
                     return System.Convert.ToUInt32(outParams.Properties["ReturnValue"].Value);
                 }
@@ -1848,9 +1848,9 @@ namespace TorviTor.wmi
                 {
                     int arrLen = featureSettings.Length;
                     string[] arrPaths = new string[arrLen];
-                    for (int arrSize = 0; (arrSize < arrLen); arrSize = (arrSize + 1))
+                    for (int arrIndex = 0; (arrIndex < arrLen); arrIndex = (arrIndex + 1))
                     {
-                        arrPaths[arrSize] = ((System.Management.ManagementPath)(featureSettings.GetValue(arrSize))).Path;
+                        arrPaths[arrIndex] = ((System.Management.ManagementPath)(featureSettings.GetValue(arrIndex))).Path;
                     }
                     inParams["FeatureSettings"] = arrPaths;
                 }
@@ -1954,9 +1954,9 @@ namespace TorviTor.wmi
                 {
                     int arrLen = resourceSettings.Length;
                     string[] arrPaths = new string[arrLen];
-                    for (int arrSize = 0; (arrSize < arrLen); arrSize = (arrSize + 1))
+                    for (int arrIndex = 0; (arrIndex < arrLen); arrIndex = (arrIndex + 1))
                     {
-                        arrPaths[arrSize] = ((System.Management.ManagementPath)(resourceSettings.GetValue(arrSize))).Path;
+                        arrPaths[arrIndex] = ((System.Management.ManagementPath)(resourceSettings.GetValue(arrIndex))).Path;
                     }
                     inParams["ResourceSettings"] = arrPaths;
                 }
