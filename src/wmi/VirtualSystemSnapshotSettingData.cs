@@ -78,8 +78,6 @@ namespace TorviTor.wmi {
             System.Array parentClasses = ((System.Array)(theObj["__DERIVATION"]));
             if ((parentClasses != null)) {
 				int tempIndex = 0;
-                
-				tempIndex = 0;
 				while ((tempIndex < parentClasses.Length)) {
 					if ((string.Compare(((string)(parentClasses.GetValue(tempIndex))), this.ManagementClassName, true, System.Globalization.CultureInfo.InvariantCulture) == 0)) {
 						return true;
