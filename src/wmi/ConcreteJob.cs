@@ -1653,13 +1653,13 @@ namespace TorviTor.wmi
             // turning them into microseconds. For example, 1,234,567 ticks become 123456 and the
             // last tick is dropped.
             long microseconds = (date.Ticks - wholeSeconds.Ticks) * 1000 / TimeSpan.TicksPerMillisecond;
-            string tickString;
-            tickString = microseconds.ToString();
-            if ((tickString.Length > 6))
+            string strMicrosec;
+            strMicrosec = microseconds.ToString();
+            if ((strMicrosec.Length > 6))
             {
-                tickString = tickString.Substring(0, 6);
+                strMicrosec = strMicrosec.Substring(0, 6);
             }
-            dmtfDateTime = dmtfDateTime + tickString.PadLeft(6, '0') + UTCString;
+            dmtfDateTime = dmtfDateTime + strMicrosec.PadLeft(6, '0') + UTCString;
             return dmtfDateTime;
         }
 

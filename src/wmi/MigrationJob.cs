@@ -1225,8 +1225,8 @@ namespace TorviTor.wmi
             // sign.
             var tmpMinute = timespan.Ticks / TimeSpan.TicksPerMinute;
             DateTime newDate;
-            long ticks;
-            string ticksStr;
+            long microsec;
+            string strMicrosec;
 
             // An offset that does not fit in three digits, such as 1000 minutes, cannot be
             // written, so the date is converted to UTC and stamped +000 instead.
@@ -1262,18 +1262,18 @@ namespace TorviTor.wmi
             newDate = new DateTime(date.Year, date.Month, date.Day, date.Hour, date.Minute, date.Second, 0);
             // Ticks times 1000 divided by 10000 ticks per millisecond gives microseconds, so 15000
             // ticks becomes 1500.
-            ticks = ((date.Ticks - newDate.Ticks) * 1000) / System.TimeSpan.TicksPerMillisecond;
+            microsec = ((date.Ticks - newDate.Ticks) * 1000) / System.TimeSpan.TicksPerMillisecond;
 
             // Make the microseconds format to 6 digits by consistently adding zeros
-            ticksStr = ticks.ToString();
-            if (ticksStr.Length > 6)
+            strMicrosec = microsec.ToString();
+            if (strMicrosec.Length > 6)
             {
-                ticksStr = ticksStr.Substring(0, 6);
+                strMicrosec = strMicrosec.Substring(0, 6);
             }
 
             // For example, 15 January 2004 at 00:00:00.0015 on a UTC+60 machine gives
             // "20040115000000.001500+060".
-            return dmtfDateTime + ticksStr.PadLeft(6, '0') + utcString;
+            return dmtfDateTime + strMicrosec.PadLeft(6, '0') + utcString;
         }
 
         /// <summary>
@@ -1299,9 +1299,8 @@ namespace TorviTor.wmi
             var hour = DateTime.MinValue.Hour;
             var minute = DateTime.MinValue.Minute;
             var second = DateTime.MinValue.Second;
-            long millisec = 0;
+            long ticks = 0;
             string dmtf = dmtfDate;
-            System.DateTime tempDateTime = System.DateTime.MinValue;
             string tempString = string.Empty;
 
             if (dmtf == null)
@@ -1337,9 +1336,9 @@ namespace TorviTor.wmi
                 // The six digits are microseconds and one microsecond is 10 ticks, so "001500"
                 // becomes 15000 ticks, which is 1.5 ms.
                 if (("******") != tempString)
-                    millisec = long.Parse(tempString) * 10;
+                    ticks = long.Parse(tempString) * 10;
 
-                if (((((((((year < 0) || (month < 0)) || (day < 0)) || (hour < 0)) || (minute < 0)) || (minute < 0)) || (second < 0)) || (millisec < 0)))
+                if (((((((((year < 0) || (month < 0)) || (day < 0)) || (hour < 0)) || (minute < 0)) || (minute < 0)) || (second < 0)) || (ticks < 0)))
                 {
                     throw new ArgumentOutOfRangeException();
                 }
@@ -1352,7 +1351,7 @@ namespace TorviTor.wmi
             }
 
             returnDateTime = new System.DateTime(year, month, day, hour, minute, second, 0);
-            returnDateTime = returnDateTime.AddTicks(millisec);
+            returnDateTime = returnDateTime.AddTicks(ticks);
 
             // Get the Local timezone offset to convert the time to local time
             System.TimeSpan tickOffset = System.TimeZone.CurrentTimeZone.GetUtcOffset(returnDateTime);
@@ -2061,7 +2060,7 @@ namespace TorviTor.wmi
                 inParams = (this._privateLateBoundObject.GetMethodParameters("KillJob"));
                 // When deleteOnKill is true, the provider is asked to remove the job record once
                 // it has been killed.
-                inParams["DeleteOnKill"] = ((bool)(deleteOnKill));
+                inParams["DeleteOnKill"] = deleteOnKill;
                 ManagementBaseObject outParams = this._privateLateBoundObject.InvokeMethod("KillJob", inParams, null);
                 return System.Convert.ToUInt32(outParams.Properties["ReturnValue"].Value);
             }
@@ -2077,7 +2076,7 @@ namespace TorviTor.wmi
                 ManagementBaseObject inParams = null;
 
                 inParams = (this._privateLateBoundObject.GetMethodParameters("RequestStateChange"));
-                inParams["RequestedState"] = ((ushort)(requestedState));
+                inParams["RequestedState"] = requestedState;
                 // A null timeout leaves TimeoutPeriod unset. Otherwise the time is sent as DMTF
                 // text in local time with its offset.
                 if ((timeoutPeriod != null))

@@ -555,7 +555,7 @@ namespace TorviTor.wmi {
 				// A missing value reads as false. IsIgnoreNonSnapshottableDisksNull tells this
 				// apart from a stored false.
 				if ((LateBoundObject["IgnoreNonSnapshottableDisks"] == null)) {
-					return ((bool)(System.Convert.ToBoolean(0)));
+					return System.Convert.ToBoolean(0);
 				}
 				return ((bool)(LateBoundObject["IgnoreNonSnapshottableDisks"]));
 			}
